@@ -18,7 +18,7 @@ namespace DalsaRio {
             // One key string serves both platforms; App Center uses the entry for the running OS
             // and starts only Analytics and Crashes.
             AppCenter.Start("android=<APPCENTER_ANDROID_SECRET>;" +
-                    "ios=<APPCENTER_IOS_SECRET>;", typeof(Analytics), typeof(Crashes));
+                    "ios=<APPCENTER_IOS_SECRET>;", typeof(Microsoft.AppCenter.Analytics.Analytics), typeof(Crashes));
         }
 
         protected override void OnSleep() {

@@ -46,7 +46,8 @@ namespace DalsaRio{
         public override float NameTextY => BannerY + NameTextSize + 8;
         public override SKTypeface NameTypeface => SKTypeface.FromFamilyName("Arial",
                                                                          weight: SKFontStyleWeight.Bold,
-                                                                         width: SKFontStyleWidth.Normal);
+                                                                         width: SKFontStyleWidth.Normal,
+                                                                         slant: SKFontStyleSlant.Upright);
         public override bool NameTextBold => true;
 
         public override float NameTextScaleX => 1.1f;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using SkiaSharp;
 
-namespace DalsaRio.Droid
+namespace DalsaRio
 {
     public static class SKExtensions
     {
@@ -13,9 +13,9 @@ namespace DalsaRio.Droid
             return p;
         }
 
-        public static void DrawTextShadowed(this SKCanvas canvas, string text, float x, float y, SKPaint textPaint, float offset, SKColor shadowColor, float blur = 0f)
+        public static void DrawTextShadowed(this SKCanvas canvas, string text, float x, float y, SKPaint textPaint, float shadowOffset, SKColor shadowColor, float maxBlurRadius = 0f)
         {
-            canvas.DrawTextShadowed(text, x, y, textPaint, new SKPoint(offset, offset), shadowColor, blur);
+            canvas.DrawTextShadowed(text, x, y, textPaint, new SKPoint(shadowOffset, shadowOffset), shadowColor, maxBlurRadius);
         }
 
         public static void DrawTextShadowed(this SKCanvas canvas, string text, float x, float y, SKPaint textPaint, SKPoint offset, SKColor shadowColor, float blur = 0f)
@@ -43,12 +43,12 @@ namespace DalsaRio.Droid
             float y,
             SKPaint textPaint,
             float strokeWidth,
-            SKColor strokeColor)
+            SKColor strokeTextPaintColor)
         {
 
             // Cloned because Style is changed to Fill below, leaving the caller's paint untouched.
             textPaint = textPaint.Clone();
-            SKPaint strokePaint = canvas.TextStrokedPaint(text, x, y, textPaint, strokeWidth, strokeColor);
+            SKPaint strokePaint = canvas.TextStrokedPaint(text, x, y, textPaint, strokeWidth, strokeTextPaintColor);
             canvas.DrawText(text, x, y, strokePaint);
             textPaint.Style = SKPaintStyle.Fill;
             canvas.DrawText(text, x, y, textPaint);
@@ -183,8 +183,17 @@ namespace DalsaRio.Droid
             SKRect rect,
             string text,
             SKPaint textPaint,
-            bool clipped = true)
+            bool clipped = true,
+            bool alignCenter = false,
+            bool outline = false)
         {
+            // alignCenter centres each line in the rect; outline draws it with a white stroke.
+            void DrawLine(string line, float x, float y)
+            {
+                if (alignCenter) x += (rect.Width - textPaint.MeasureText(line.TrimEnd())) / 2;
+                if (outline) canvas.DrawTextStroked(line, x, y, textPaint, 2, SKColors.White);
+                else canvas.DrawText(line, x, y, textPaint);
+            }
 
             if (!string.IsNullOrWhiteSpace(text))
             {
@@ -202,7 +211,7 @@ namespace DalsaRio.Droid
                     // sits one TextSize below the rect top.
                     if(textPaint.MeasureText(text) < rect.Width)
                     {
-                        canvas.DrawText(text, xOffset, yOffset, textPaint);
+                        DrawLine(text, xOffset, yOffset);
                         return;
                     }
 
@@ -212,7 +221,7 @@ namespace DalsaRio.Droid
                         // and the clip cuts off any overflow.
                         if(yOffset + textPaint.TextSize > rect.Bottom)
                         {
-                            canvas.DrawText(text, xOffset, yOffset, textPaint);
+                            DrawLine(text, xOffset, yOffset);
                             return;
                         }
                         string rectLine = text;
@@ -225,7 +234,7 @@ namespace DalsaRio.Droid
                             rectLine = RemoveWordAtEnd(rectLine);
                         }
 
-                        canvas.DrawText(rectLine, xOffset, yOffset, textPaint);
+                        DrawLine(rectLine, xOffset, yOffset);
                         // The rest starts right after the chosen line, so any separator left at
                         // its end stays in the line and text kept at the next line's start is
                         // drawn there.
