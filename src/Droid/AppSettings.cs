@@ -99,9 +99,8 @@ namespace DalsaRio.Droid
         }
         public static float PersonScale
         {
-            // Defaults to 0 when never saved, so callers that multiply by this scale get zero size
-            // until a value is stored.
-            get => CrossSettings.GetValueOrDefault(nameof(PersonScale), 0f);
+            // Defaults to 1, the scale the page starts at, when never saved.
+            get => CrossSettings.GetValueOrDefault(nameof(PersonScale), 1f);
             set => CrossSettings.AddOrUpdateValue(nameof(PersonScale), value);
         }
     }

@@ -140,8 +140,7 @@ namespace DalsaRio.Droid
         {
             File cacheDirectory = MainActivity.CacheDir;
 
-            // The suffix has no dot, so the file name ends in "jpg" rather than ".jpg".
-            return File.CreateTempFile(new SimpleDateFormat("yyyyMMdd_HHmmss").Format(new Date()), "jpg", cacheDirectory);
+            return File.CreateTempFile(new SimpleDateFormat("yyyyMMdd_HHmmss").Format(new Date()), ".jpg", cacheDirectory);
         }
 
         /// <summary>
@@ -317,8 +316,7 @@ namespace DalsaRio.Droid
             // allocated.
             await BitmapFactory.DecodeFileAsync(PickedPictureFilePath, options);
 
-            // Returns the height, not the width, and callers use it as the width.
-            return options.OutHeight;
+            return options.OutWidth;
         }
 
         private Orientation PeekCachedBitmapOrientation()
