@@ -27,7 +27,10 @@ namespace StandIn
 
         public void BeginInvokeOnMainThread(Action action) => phone.Post(action);
 
-        public Ticker CreateTicker() => new PhoneTicker(phone);
+        /// <summary>
+        /// The app runs no Forms animations or timers; its slide has a timer of its own.
+        /// </summary>
+        public Ticker CreateTicker() => throw new NotSupportedException("no Forms animations on the stand-in phone");
 
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
 
@@ -78,14 +81,8 @@ namespace StandIn
         static SizeRequest TextSize(string text, double fontSize, double paddingX, double paddingY) =>
             new SizeRequest(new Size((text?.Length ?? 0) * fontSize * 0.6 + paddingX, fontSize * 1.2 + paddingY));
 
-        public void StartTimer(TimeSpan interval, Func<bool> callback)
-        {
-            Timer timer = null;
-            timer = new Timer(_ => phone.Post(() =>
-            {
-                if (!callback()) timer.Dispose();
-            }), null, interval, interval);
-        }
+        public void StartTimer(TimeSpan interval, Func<bool> callback) =>
+            throw new NotSupportedException("no Forms timers on the stand-in phone");
 
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) =>
             throw new NotSupportedException("the stand-in phone has no network");
@@ -95,22 +92,6 @@ namespace StandIn
         public void OpenUriAction(Uri uri) => phone.Print($"open: {uri}");
 
         public void QuitApplication() => phone.Quit();
-
-        /// <summary>
-        /// Forms animations tick at about 60 frames a second on the UI thread.
-        /// </summary>
-        class PhoneTicker : Ticker
-        {
-            readonly Phone phone;
-            Timer timer;
-
-            public PhoneTicker(Phone phone) => this.phone = phone;
-
-            protected override void EnableTimer() =>
-                timer = new Timer(_ => phone.Post(() => SendSignals()), null, 16, 16);
-
-            protected override void DisableTimer() => timer?.Dispose();
-        }
     }
 
     class PhoneDeviceInfo : DeviceInfo
