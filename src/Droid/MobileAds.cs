@@ -31,7 +31,7 @@ namespace DalsaRio.Droid
 		public string InterstitialAdUnitId { get; set; }
 		public string RewardedVideoAdUnitId { get; set; }
 
-		public List<string> TestDevices => new List<string>();
+		public List<string> TestDevices { get; } = new List<string>();
 		public event Action<string> OnLogInfo;
 		public event Action<string> OnLogWarning;
 

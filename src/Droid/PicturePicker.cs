@@ -92,6 +92,7 @@ namespace DalsaRio.Droid
 
                     case TakePictureId:
                     {
+                        TakePictureFile?.Delete();
                         TaskCompletionSource?.SetCanceled();
                     }
                         break;
@@ -164,7 +165,8 @@ namespace DalsaRio.Droid
                 // written next carries no EXIF orientation.
                 Orientation orientation = PeekCachedBitmapOrientation();
 
-                await CacheBitmapAsync(FixOrientation(bitmap, orientation));
+                using Bitmap orientedBitmap = FixOrientation(bitmap, orientation);
+                await CacheBitmapAsync(orientedBitmap);
 
                 return new FileStream(PickedPictureFilePath, FileMode.Open);
             }
@@ -196,11 +198,13 @@ namespace DalsaRio.Droid
                 {
                     await CacheAsync(stream);
                 }
+                TakePictureFile.Delete();
 
                 using Bitmap bitmap = await DecodeCachedBitmapScaledAsync(maxSize);
                 Orientation orientation = PeekCachedBitmapOrientation();
 
-                await CacheBitmapAsync(FixOrientation(bitmap, orientation));
+                using Bitmap orientedBitmap = FixOrientation(bitmap, orientation);
+                await CacheBitmapAsync(orientedBitmap);
 
                 return new FileStream(PickedPictureFilePath, FileMode.Open);
             }
@@ -396,7 +400,10 @@ namespace DalsaRio.Droid
 
                     Console.WriteLine($"shrink bitmap {bitmap.Width}x{bitmap.Height} ({ratio}) -> {width2}x{height2}");
 
-                    return Bitmap.CreateScaledBitmap(bitmap, width2, height2, true);
+                    using (bitmap)
+                    {
+                        return Bitmap.CreateScaledBitmap(bitmap, width2, height2, true);
+                    }
                 }
 
                 return bitmap;

@@ -157,6 +157,7 @@ namespace DalsaRio.Droid
             catch (Exception exception)
             {
                 Analytics.LogException("couldn't save image data", exception);
+                contentUri = null;
                 ShowToast("Bild konnte nicht gespeichert werden. Es ist ein unerwarteter Fehler aufgetreten.", ToastLength.Long);
             }
 

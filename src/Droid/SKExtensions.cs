@@ -24,12 +24,13 @@ namespace DalsaRio
             // on top of it at the original position.
             canvas.Save();
             canvas.Translate(offset);
-            SKPaint shadowPaint = textPaint.WithColor(shadowColor);
+            using SKPaint shadowPaint = textPaint.WithColor(shadowColor);
+            using SKMaskFilter blurFilter = blur > 0 ? SKMaskFilter.CreateBlur(SKBlurStyle.Normal, blur) : null;
             // Blur only applies when positive; the clone keeps the caller's paint free of the mask
             // filter.
             if (blur > 0)
             {
-                shadowPaint.MaskFilter = SKMaskFilter.CreateBlur(SKBlurStyle.Normal, blur);
+                shadowPaint.MaskFilter = blurFilter;
             }
             canvas.DrawText(text, x, y, shadowPaint);
             canvas.Restore();

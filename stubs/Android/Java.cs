@@ -40,6 +40,13 @@ namespace Java.IO
 
         public bool SetReadable(bool readable, bool ownerOnly) => Exists();
 
+        public bool Delete()
+        {
+            if (!System.IO.File.Exists(AbsolutePath)) return false;
+            System.IO.File.Delete(AbsolutePath);
+            return true;
+        }
+
         /// <summary>
         /// Creates an empty file named prefix, a random number and suffix (".tmp" when null).
         /// </summary>

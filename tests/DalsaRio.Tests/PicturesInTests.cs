@@ -69,14 +69,13 @@ namespace DalsaRio.Tests
         }
 
         [Fact]
-        public void CameraPictureComesThroughItsTempFileInTheCache()
+        public void CameraPictureComesThroughATempFileInTheCacheThatIsDeletedAfter()
         {
             var photo = Photo("portrait.jpg", 600, 800);
             StartPastOnboarding();
             Do("camera " + photo, "tap CameraButton");
 
-            var temp = Directory.GetFiles(Data("cache"), "*.jpg").Single();
-            Assert.Equal(new FileInfo(photo).Length, new FileInfo(temp).Length);
+            Assert.Empty(Directory.GetFiles(Data("cache")));
             Assert.Equal((600, 800), (Page.PersonBitmap.Width, Page.PersonBitmap.Height));
             Assert.Equal(Page.MinPersonScale, Page.PersonScale);
             Assert.True(ButtonsShown);

@@ -36,6 +36,13 @@ namespace DalsaRio.Tests
                 Assert.Equal(SKEncodedImageFormat.Jpeg, codec.EncodedFormat);
                 Assert.Equal((1024, 768), (codec.Info.Width, codec.Info.Height));
             }
+
+            // A file that can't be written is not handed on.
+            File.Delete(Shared);
+            Directory.CreateDirectory(Shared);
+            Do("tap ShareButton");
+            Assert.Equal("toast: Bild konnte nicht gespeichert werden. Es ist ein unerwarteter Fehler aufgetreten.", Phone.Printed.Last());
+            Assert.Single(Phone.Printed, line => line.StartsWith("share:"));
         }
 
         [Fact]
