@@ -37,10 +37,9 @@ namespace DalsaRio
         public override float LogoY => BannerY + 20f + BannerHeight / 2f - Logo.Height / 2;
 
         /// <summary>
-        /// Logo2TextX is already absolute yet is halved and added to LogoX, so this position
-        /// depends on the banner X as well as on the logo width.
+        /// Logo1 is centred in the space between LogoX and the start of Logo2.
         /// </summary>
-        float Logo1TextX => LogoX + (Logo2TextX / 2f) - (Logo1TextWidth / 2f);
+        float Logo1TextX => LogoX + ((Logo2TextX - LogoX) / 2f) - (Logo1TextWidth / 2f);
         /// <summary>
         /// Adding a third of the text size to the centre line roughly centres the glyphs vertically
         /// on the logo, because text is drawn from its baseline.
@@ -56,10 +55,9 @@ namespace DalsaRio
         float Logo2TextY => LogoY + Logo.Height / 2 + Logo2TextSize / 3f;
 
         /// <summary>
-        /// Logo3 is centred in the space between the end of Logo2 and Logo.Width; that space is
-        /// measured from Logo2's absolute X, not from LogoX.
+        /// Logo3 is centred in the space between the end of Logo2 and the logo's right edge.
         /// </summary>
-        float Logo3TextX => Logo2TextX + Logo2TextWidth + (Logo.Width - (Logo2TextX + Logo2TextWidth)) / 2f - Logo3TextWidth / 2f;
+        float Logo3TextX => Logo2TextX + Logo2TextWidth + (LogoX + Logo.Width - (Logo2TextX + Logo2TextWidth)) / 2f - Logo3TextWidth / 2f;
         float Logo3TextY => LogoY + Logo.Height / 2 + Logo3TextSize / 3f - 6f;
         public override SKColor LogoTextColor => SKColor.Parse("E3011C");
         public override float LogoTextSize => 54f;

@@ -538,7 +538,17 @@ namespace DalsaRio
         #region Export
         SKImage Picture => CurrentThemeComposer.PaintImage(PersonData, InputData, true);
 
-        byte[] PictureData => Picture.Encode(SKEncodedImageFormat.Png, 100).ToArray();
+        byte[] PictureData
+        {
+            get
+            {
+                using (var picture = Picture)
+                using (var data = picture.Encode(SKEncodedImageFormat.Png, 100))
+                {
+                    return data.ToArray();
+                }
+            }
+        }
         string PictureFileName
         {
             get
@@ -682,6 +692,7 @@ namespace DalsaRio
             catch (Exception e)
             {
                 Analytics.LogException("couldn't load picture", e);
+                LoadDummy();
             }
         }
 

@@ -27,8 +27,8 @@ namespace DalsaRio
         /// </summary>
         private SKTypeface WatermarkTypeface => ResourceLoader.TypefaceFromEmbeddedResource(WatermarkTypefaceResourceId);
         /// <summary>
-        /// A new paint is built on every read, so MeasureText and each draw call in DrawWatermark
-        /// each get their own instance.
+        /// A new paint is built on every read, so the reader disposes it; DrawWatermark reads it
+        /// once.
         /// </summary>
         private SKPaint WatermarkTextPaint => new SKPaint
         {
@@ -316,7 +316,7 @@ namespace DalsaRio
         }
 
         /// <summary>
-        /// Takes ownership of the snapshot only on the high-quality path, where it is disposed.
+        /// Takes ownership of the snapshot and disposes it on both paths.
         /// </summary>
         public void PaintSurfaceScaled(SKCanvas canvas, SKImage snapshot, 
             SKFilterQuality quality = SKFilterQuality.None)
@@ -326,6 +326,7 @@ namespace DalsaRio
                 // view's height.
                 float ratio = (float) canvas.LocalClipBounds.Width / snapshot.Width;
                 canvas.DrawImage(snapshot, SKRect.Create(snapshot.Width * ratio, snapshot.Height * ratio));
+                snapshot.Dispose();
             } else {
                 // High quality copies to a bitmap and resamples it to the exact clip size, which
                 // can stretch if the view is not 4:3.
@@ -411,13 +412,14 @@ namespace DalsaRio
             // Top-right corner, 6 px in from the right edge; the baseline sits one text height
             // plus 6 px down.
             float padding = 6;
-            float w = WatermarkTextPaint.MeasureText(Watermark);
+            using SKPaint watermarkTextPaint = WatermarkTextPaint;
+            float w = watermarkTextPaint.MeasureText(Watermark);
             float x = CanvasWidth - (w + 2 * padding);
-            float y = WatermarkTextPaint.TextSize + padding;
+            float y = watermarkTextPaint.TextSize + padding;
             // Two passes one pixel apart with a light and a dark shadow, so the text reads on both
             // bright and dark photos.
-            canvas.DrawTextShadowed(Watermark, x - 1, y - 1, WatermarkTextPaint, 2, WatermarkLightColor);
-            canvas.DrawTextShadowed(Watermark, x, y, WatermarkTextPaint, 2, WatermarkShadowColor);
+            canvas.DrawTextShadowed(Watermark, x - 1, y - 1, watermarkTextPaint, 2, WatermarkLightColor);
+            canvas.DrawTextShadowed(Watermark, x, y, watermarkTextPaint, 2, WatermarkShadowColor);
         }
     }
 }
