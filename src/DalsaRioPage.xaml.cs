@@ -173,7 +173,7 @@ namespace DalsaRio
         public static Theme[] Themes = new Theme[] {
             Theme.SchwiegersohnGebucht,
             Theme.MittenImDreck,
-            Theme.GoodbyGermany,
+            Theme.GoodbyeGermany,
             Theme.MietenKaufenHausen,
             Theme.BauerBuchtFrau,
             Theme.WeiberTausch,
@@ -425,14 +425,14 @@ namespace DalsaRio
 
         SKBitmap personBitmap;
 
-        bool IsOnAndoid => Device.RuntimePlatform == Device.Android;
+        bool IsOnAndroid => Device.RuntimePlatform == Device.Android;
 
         /// <summary>
         /// Picked images are limited to a multiple of the canvas width: 1.5× on Android and 2×
         /// elsewhere. This leaves room to zoom in while keeping the decoded bitmap's memory
         /// bounded.
         /// </summary>
-        int MaxPickedImageSize => (int)(ThemeComposer.CanvasWidth * (IsOnAndoid ? 1.5f : 2.0f));
+        int MaxPickedImageSize => (int)(ThemeComposer.CanvasWidth * (IsOnAndroid ? 1.5f : 2.0f));
 
         public SKBitmap PersonBitmap
         {
@@ -977,13 +977,13 @@ namespace DalsaRio
         /// </summary>
         bool ShouldShowAd => AppSettings.ShareCount > 0 && AppSettings.ShareCount % 2 == 0;
         bool ShouldShowInterstitial => ShouldShowAd && CrossMobileAds.Current.HasCachedInterstitial;
-        bool ShouldShowRewaredVideo => ShouldShowAd && AppSettings.ShareCount % 6 == 0 && CrossMobileAds.Current.HasCachedRewardedVideo;
+        bool ShouldShowRewardedVideo => ShouldShowAd && AppSettings.ShareCount % 6 == 0 && CrossMobileAds.Current.HasCachedRewardedVideo;
 
         async Task ShowAdAsync()
         {
             try
             {
-                if (ShouldShowRewaredVideo)
+                if (ShouldShowRewardedVideo)
                 {
                     Analytics.LogInfo("show rewarded video");
                     await CrossMobileAds.Current.ShowRewardedVideoAsync();

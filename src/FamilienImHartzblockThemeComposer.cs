@@ -8,8 +8,8 @@ namespace DalsaRio
 
         public override string TextTypefaceResource => "Exo-Bold.otf";
         public override string SayingTypefaceResource => "Exo-Medium.otf";
-        public string SeperatorResource => "Separator.png";
-        public string SeperatorResourceId => ResourceFolder + "." + SeperatorResource;
+        public string SeparatorResource => "Separator.png";
+        public string SeparatorResourceId => ResourceFolder + "." + SeparatorResource;
 
         public override float TextSpacing => 12f;
 
@@ -24,7 +24,7 @@ namespace DalsaRio
         /// The separator bitmap is loaded from embedded resources on every access; DrawBanner reads
         /// it twice, once directly and once through SeparatorRect.
         /// </summary>
-        SKBitmap Separator => ResourceLoader.BitmapFromEmbeddedResource(SeperatorResourceId);
+        SKBitmap Separator => ResourceLoader.BitmapFromEmbeddedResource(SeparatorResourceId);
         /// <summary>
         /// The separator spans the banner width 11 px below the name baseline, between name and
         /// saying.

@@ -16,7 +16,7 @@ namespace DalsaRio{
             => "cooper-hewitt.heavy.otf";
 
 
-        public string SmallStarStarResourceId
+        public string SmallStarResourceId
             => ResourceFolder + ".SmallStar.png";
 
 
@@ -124,7 +124,7 @@ namespace DalsaRio{
         #endregion
 
         SKBitmap SmallStar
-            => ResourceLoader.BitmapFromEmbeddedResource(SmallStarStarResourceId);
+            => ResourceLoader.BitmapFromEmbeddedResource(SmallStarResourceId);
         float SmallStarPadding => 5;
         float SmallStarY => LogoY + 5;
 

@@ -231,8 +231,8 @@ namespace DalsaRio
         public static readonly Theme MittenImDreck = new Theme(new MittenImDreckThemeComposer(), MittenImDreckLogos, MittenImDreckSayings);
         #endregion
 
-        #region Goodby Germany
-        static readonly string[] GoodbyGermanyLogos =
+        #region Goodbye Germany
+        static readonly string[] GoodbyeGermanyLogos =
         {
             "Goodbye|Germany",
             "Bye Bye|Germany",
@@ -246,7 +246,7 @@ namespace DalsaRio
             "Tschüss|Germany"
     };
 
-        static readonly string[] GoodbyGermanySayings =
+        static readonly string[] GoodbyeGermanySayings =
         {
             "Hansen und Paul||haben es ohne Geld um die Welt geschafft",
             "Andrea & Rene||wollen auf Bonaire ein besseres Leben beginnen",
@@ -257,7 +257,7 @@ namespace DalsaRio
         /// There are only three sayings here, so SayingIndex values 0, 3, 6 and so on all land on
         /// the first entry.
         /// </summary>
-        public static readonly Theme GoodbyGermany = new Theme(new GoodbyeGermanyThemeComposer(), GoodbyGermanyLogos, GoodbyGermanySayings);
+        public static readonly Theme GoodbyeGermany = new Theme(new GoodbyeGermanyThemeComposer(), GoodbyeGermanyLogos, GoodbyeGermanySayings);
         #endregion
 
         #region Copycat Themes (Mieten, Kaufen, Hausen, Bauer sucht Frau)

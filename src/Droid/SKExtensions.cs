@@ -147,11 +147,11 @@ namespace DalsaRio
             SKRect rect,
             string text,
             SKPaint textPaint,
-            float shadowOffet,
+            float shadowOffset,
             SKColor shadowColor,
             float blur = 0f)
         {
-            canvas.DrawWrappedTextRectShadowed(rect, text, textPaint, new SKPoint(shadowOffet, shadowOffet), shadowColor, blur);
+            canvas.DrawWrappedTextRectShadowed(rect, text, textPaint, new SKPoint(shadowOffset, shadowOffset), shadowColor, blur);
         }
 
         public static void DrawWrappedTextRectShadowed(
@@ -159,7 +159,7 @@ namespace DalsaRio
             SKRect rect,
             string text,
             SKPaint textPaint,
-            SKPoint shadowOffet,
+            SKPoint shadowOffset,
             SKColor shadowColor,
             float blur = 0f)
         {
@@ -167,7 +167,7 @@ namespace DalsaRio
             // The shadow copy is wrapped and clipped within the shifted rect, then the real text
             // is wrapped in the original rect.
             canvas.Save();
-            canvas.Translate(shadowOffet.X, shadowOffet.Y);
+            canvas.Translate(shadowOffset.X, shadowOffset.Y);
             SKPaint shadowPaint = textPaint.WithColor(shadowColor);
             if (blur > 0)
             {
