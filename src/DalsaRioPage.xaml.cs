@@ -558,8 +558,8 @@ namespace DalsaRio
                 // For example, 0x1A2B3C4D gives "1A2B3C", and a negative value still gives eight
                 // digits, of which six are used.
                 var hash = InputData.GetHashCode() ^ PersonData.GetHashCode();
-                var name0 = Name.RemoveInvalidFileCharacters();
-                var age0 = Age.RemoveInvalidFileCharacters();
+                var namePart = Name.RemoveInvalidFileCharacters();
+                var agePart = Age.RemoveInvalidFileCharacters();
                 var logos = (Logo1 + Logo2 + Logo3 + Logo4).RemoveInvalidFileCharacters().Replace(" ", "");
                 // When all logos are blank after cleaning, a fixed prefix is used so the name
                 // never starts with "_".
@@ -567,9 +567,9 @@ namespace DalsaRio
                 // Each part is trimmed to a fixed maximum length: 24 characters for the logos, 16
                 // for the name and 4 for the age. This bounds the length of the file name.
                 if (logos.Length > 24) logos = logos.Substring(0, 24);
-                if (name0.Length > 16) name0 = name0.Substring(0, 16);
-                if (age0.Length > 4) age0 = age0.Substring(0, 4);
-                return (logos + "_" + name0 + "(" + age0 + ")_" + hash.ToString("X6").Substring(0, 6)).RemoveInvalidFileCharacters();
+                if (namePart.Length > 16) namePart = namePart.Substring(0, 16);
+                if (agePart.Length > 4) agePart = agePart.Substring(0, 4);
+                return (logos + "_" + namePart + "(" + agePart + ")_" + hash.ToString("X6").Substring(0, 6)).RemoveInvalidFileCharacters();
             }
         }
 

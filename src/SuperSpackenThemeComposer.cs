@@ -152,12 +152,12 @@ namespace DalsaRio{
 
             // Stars fill the space left of the first logo line and right of the second, up to the
             // logo end.
-            float bbLeft = Logo2TextX + Logo2TextWidth + SmallStarPadding;
-            float bbRight = Logo1TextX - SmallStarPadding;
+            float rightStarsStart = Logo2TextX + Logo2TextWidth + SmallStarPadding;
+            float leftStarsEnd = Logo1TextX - SmallStarPadding;
 
-            DrawLogoSmallStarsLeft(canvas, Padding, bbRight);
+            DrawLogoSmallStarsLeft(canvas, Padding, leftStarsEnd);
 
-            DrawLogoSmallStarsRight(canvas, bbLeft, LogoEnd);
+            DrawLogoSmallStarsRight(canvas, rightStarsStart, LogoEnd);
         }
 
         public void DrawLogoSmallStarsLeft(SKCanvas canvas, float start, float end){

@@ -109,10 +109,10 @@ namespace DalsaRio
                 // Every saying needs at least two '|' separators, which means three parts. Empty
                 // parts are kept, so "Olli||text" gives an empty Age, and "LIVE aus dem Haus||"
                 // gives an empty Saying.
-                string[] matches = saying.Split('|');
+                string[] parts = saying.Split('|');
                 // Anything after a third '|' is ignored. A '|' inside the saying text would
                 // therefore cut the saying short at that point.
-                return (matches[0], matches[1], matches[2]);
+                return (parts[0], parts[1], parts[2]);
             }).ToArray();
         }
         

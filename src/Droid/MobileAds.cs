@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Android.Gms.Ads;
 using Android.Gms.Ads.Reward;
-using AdId = Android.Gms.Ads.AdRequest;
 
 namespace DalsaRio.Droid
 {
@@ -46,11 +45,11 @@ namespace DalsaRio.Droid
 		/// <summary>
 		/// Builds a new request on each read, adding every listed test device.
 		/// </summary>
-		AdId Request
+		AdRequest Request
 		{
 			get
 			{
-				var builder = new AdId.Builder();
+				var builder = new AdRequest.Builder();
 				foreach (string device in TestDevices)
 				{
 					builder.AddTestDevice(device);

@@ -89,10 +89,10 @@ namespace DalsaRio
             if (!string.IsNullOrWhiteSpace(text))
             {
                 textPaint.TextScaleX = 1;
-                var scaleWidth = textPaint.MeasureText(text);
+                var unscaledWidth = textPaint.MeasureText(text);
                 // TextScaleX is reset to 1 before measuring so the width is the unscaled one; text
                 // measuring 50 with a target of 100 gets TextScaleX 2.
-                textPaint.TextScaleX = targetWidth / scaleWidth;
+                textPaint.TextScaleX = targetWidth / unscaledWidth;
             }
             return textPaint;
         }
@@ -135,9 +135,9 @@ namespace DalsaRio
             {
                 textPaint = textPaint.Clone();
                 textPaint.TextScaleX = 1;
-                var scaleWidth = textPaint.MeasureText(text);
+                var unscaledWidth = textPaint.MeasureText(text);
                 // Same stretch as TextScaledPaint; zero-width text would give an infinite scale.
-                textPaint.TextScaleX = targetWidth / scaleWidth;
+                textPaint.TextScaleX = targetWidth / unscaledWidth;
                 canvas.DrawTextShadowed(text, x, y, textPaint, shadowOffset, shadowColor, blur);
             }
         }
