@@ -924,7 +924,7 @@ namespace DalsaRio
         {
             var image = InstructionZapping;
             var themePosition = NextButton.AbsolutePosition();
-            double x = themePosition.Item1 + NextButton.Width / 2 - image.Width; ;
+            double x = themePosition.Item1 + NextButton.Width / 2 - image.Width;
             double y = themePosition.Item2 - image.Height;
             AbsoluteLayout.SetLayoutBounds(image, new Rectangle(x, y, image.Width, image.Height));
             image.IsVisible = true;
@@ -936,7 +936,7 @@ namespace DalsaRio
         {
             var image = InstructionShuffle;
             var shufflePosition = NameAgeSayingShuffle.AbsolutePosition();
-            double x = shufflePosition.Item1 - image.Width + 0;
+            double x = shufflePosition.Item1 - image.Width;
             double y = shufflePosition.Item2 - image.Height + 20;
             AbsoluteLayout.SetLayoutBounds(image, new Rectangle(x, y, image.Width, image.Height));
             image.IsVisible = true;

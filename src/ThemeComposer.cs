@@ -324,7 +324,7 @@ namespace DalsaRio
             if (quality == SKFilterQuality.None) {
                 // Scales by width only, so the height follows the 4:3 aspect rather than the
                 // view's height.
-                float ratio = (float) canvas.LocalClipBounds.Width / snapshot.Width;
+                float ratio = canvas.LocalClipBounds.Width / snapshot.Width;
                 canvas.DrawImage(snapshot, SKRect.Create(snapshot.Width * ratio, snapshot.Height * ratio));
                 snapshot.Dispose();
             } else {

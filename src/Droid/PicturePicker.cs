@@ -328,9 +328,7 @@ namespace DalsaRio.Droid
             ExifInterface exif = new ExifInterface(PickedPictureFilePath);
             // Any orientation other than the five handled in FixOrientation leaves the bitmap
             // unchanged.
-            Orientation orientation = (Orientation)exif.GetAttributeInt(ExifInterface.TagOrientation, (int)Orientation.Normal);
-
-            return orientation;
+            return (Orientation)exif.GetAttributeInt(ExifInterface.TagOrientation, (int)Orientation.Normal);
         }
 
         /// <summary>
@@ -395,14 +393,13 @@ namespace DalsaRio.Droid
                 {
                     float ratio = (float)bitmap.Height / bitmap.Width;
 
-                    int width2 = maxWidth;
-                    int height2 = (int)(maxWidth * ratio);
+                    int scaledHeight = (int)(maxWidth * ratio);
 
-                    Console.WriteLine($"shrink bitmap {bitmap.Width}x{bitmap.Height} ({ratio}) -> {width2}x{height2}");
+                    Console.WriteLine($"shrink bitmap {bitmap.Width}x{bitmap.Height} ({ratio}) -> {maxWidth}x{scaledHeight}");
 
                     using (bitmap)
                     {
-                        return Bitmap.CreateScaledBitmap(bitmap, width2, height2, true);
+                        return Bitmap.CreateScaledBitmap(bitmap, maxWidth, scaledHeight, true);
                     }
                 }
 

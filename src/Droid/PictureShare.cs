@@ -176,16 +176,12 @@ namespace DalsaRio.Droid
             // Can return null when external storage is unavailable, and the File constructor then
             // treats the name as a relative path.
             File file = MainActivity.GetExternalFilesDir(global::Android.OS.Environment.DirectoryPictures);
-            File picture = new File(file, name + ".jpg");
-
-            return picture;
+            return new File(file, name + ".jpg");
         }
 
         private Task<bool> EnsureStoragePermissionsAsync()
         {
-            bool permissions = CheckStoragePermissions();
-
-            if (permissions)
+            if (CheckStoragePermissions())
             {
                 return Task.FromResult(true);
             }
