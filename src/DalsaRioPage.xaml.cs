@@ -823,7 +823,7 @@ namespace DalsaRio
         /// </summary>
         void StartOnboardingWhenReady()
         {
-            if (PictureButton.AbsolutePosition().Item2 > 0)
+            if (PictureButton.AbsolutePosition().y > 0)
             {
                 Device.BeginInvokeOnMainThread(() => OnStartOnboarding(this, EventArgs.Empty));
             }
@@ -900,8 +900,8 @@ namespace DalsaRio
             double height = image.Height;
             // The offsets place the hint image next to the button it describes and were chosen to
             // fit the layout.
-            double x = cameraPosition.Item1 - width / 2 - 10;
-            double y = cameraPosition.Item2 + 60;
+            double x = cameraPosition.x - width / 2 - 10;
+            double y = cameraPosition.y + 60;
             AbsoluteLayout.SetLayoutBounds(image, new Rectangle(x, y, width, height));
             image.IsVisible = true;
             Highlight(HighlightCamera, CameraButton);
@@ -914,8 +914,8 @@ namespace DalsaRio
             var previewPosition = Preview.AbsolutePosition();
             double width = Preview.Width;
             double height = Preview.Height;
-            double x = previewPosition.Item1;
-            double y = previewPosition.Item2;
+            double x = previewPosition.x;
+            double y = previewPosition.y;
             AbsoluteLayout.SetLayoutBounds(image, new Rectangle(x, y, width, height));
             image.IsVisible = true;
         }
@@ -924,8 +924,8 @@ namespace DalsaRio
         {
             var image = InstructionZapping;
             var themePosition = NextButton.AbsolutePosition();
-            double x = themePosition.Item1 + NextButton.Width / 2 - image.Width;
-            double y = themePosition.Item2 - image.Height;
+            double x = themePosition.x + NextButton.Width / 2 - image.Width;
+            double y = themePosition.y - image.Height;
             AbsoluteLayout.SetLayoutBounds(image, new Rectangle(x, y, image.Width, image.Height));
             image.IsVisible = true;
             Highlight(HighlightNext, NextButton);
@@ -936,8 +936,8 @@ namespace DalsaRio
         {
             var image = InstructionShuffle;
             var shufflePosition = NameAgeSayingShuffle.AbsolutePosition();
-            double x = shufflePosition.Item1 - image.Width;
-            double y = shufflePosition.Item2 - image.Height + 20;
+            double x = shufflePosition.x - image.Width;
+            double y = shufflePosition.y - image.Height + 20;
             AbsoluteLayout.SetLayoutBounds(image, new Rectangle(x, y, image.Width, image.Height));
             image.IsVisible = true;
             Highlight(HighlightRandom, NameAgeSayingShuffle);
@@ -947,8 +947,8 @@ namespace DalsaRio
         {
             var image = InstructionSaveandShare;
             var sharePosition = ShareBar.AbsolutePosition();
-            double x = sharePosition.Item1 + ShareBar.Width / 2 - image.Width / 2 - 20;
-            double y = sharePosition.Item2 - image.Height;
+            double x = sharePosition.x + ShareBar.Width / 2 - image.Width / 2 - 20;
+            double y = sharePosition.y - image.Height;
             AbsoluteLayout.SetLayoutBounds(image, new Rectangle(x, y, image.Width, image.Height));
             image.IsVisible = true;
             Highlight(HighlightShareBar, ShareBar);
@@ -964,7 +964,7 @@ namespace DalsaRio
         void Highlight(VisualElement highlight, VisualElement image)
         {
             var position = image.AbsolutePosition();
-            AbsoluteLayout.SetLayoutBounds(highlight, new Rectangle(position.Item1, position.Item2, image.Width, image.Height));
+            AbsoluteLayout.SetLayoutBounds(highlight, new Rectangle(position.x, position.y, image.Width, image.Height));
             highlight.IsVisible = true;
         }
         #endregion // Onboarding
