@@ -45,7 +45,7 @@ namespace DalsaRio
         /// </summary>
         float Logo1TextY => LogoY + Logo.Height + Padding;
 
-        public override SKTypeface LogoTypeface => SKTypeface.FromFamilyName("Arial", 700, 3, SKFontStyleSlant.Upright);
+        public override SKTypeface LogoTypeface => SKTypeface.FromFamilyName("Arial", SKFontStyleWeight.Bold, SKFontStyleWidth.Condensed, SKFontStyleSlant.Upright);
         public override bool LogoTextBold => true;
 
         public override SKColor LogoTextColor => SKColor.Parse("A22045");

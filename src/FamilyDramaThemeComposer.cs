@@ -33,7 +33,7 @@ namespace DalsaRio
         public override float NameTextX => LogoX + Logo.Width + 32;
         public override float NameTextY => BannerY + NameTextSize + TextSpacing;
         public override float NameTextSize => 38f;
-        public override SKTypeface NameTypeface => SKTypeface.FromFamilyName("Arial", 700, 5, SKFontStyleSlant.Upright);
+        public override SKTypeface NameTypeface => SKTypeface.FromFamilyName("Arial", SKFontStyleWeight.Bold, SKFontStyleWidth.Normal, SKFontStyleSlant.Upright);
         public override bool NameTextBold => true;       
 
         // Saying.
@@ -74,8 +74,8 @@ namespace DalsaRio
         float LogoShadowBlur => 2;
 
         public override float LogoTextSize => 32f;
-        public override SKTypeface Logo1Typeface => SKTypeface.FromFamilyName("Arial", 900, 5, SKFontStyleSlant.Upright);
-        public override SKTypeface Logo2Typeface => SKTypeface.FromFamilyName("Arial", 700, 3, SKFontStyleSlant.Upright);
+        public override SKTypeface Logo1Typeface => SKTypeface.FromFamilyName("Arial", SKFontStyleWeight.Black, SKFontStyleWidth.Normal, SKFontStyleSlant.Upright);
+        public override SKTypeface Logo2Typeface => SKTypeface.FromFamilyName("Arial", SKFontStyleWeight.Bold, SKFontStyleWidth.Condensed, SKFontStyleSlant.Upright);
         public override bool Logo1TextBold => true;
 
         public override string Logo1 => base.Logo1.ToUpperInvariant();

@@ -38,7 +38,7 @@ namespace DalsaRio
         public override float NameTextSize => 42f;
         public override float NameTextX => LogoX + Logo.Width + Padding;
         public override float NameTextY => BannerY + NameTextSize + 8f;
-        public override SKTypeface NameTypeface => SKTypeface.FromFamilyName("Arial", 700, 5, SKFontStyleSlant.Upright);
+        public override SKTypeface NameTypeface => SKTypeface.FromFamilyName("Arial", SKFontStyleWeight.Bold, SKFontStyleWidth.Normal, SKFontStyleSlant.Upright);
         public override bool NameTextBold => true;
         public override float NameTextScaleX => 1.1f;
 

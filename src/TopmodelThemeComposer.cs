@@ -36,7 +36,7 @@ namespace DalsaRio
         /// </summary>
         public override float NameTextX => (Banner.Width / 2) - 100;
         public override float NameTextY => BannerY + NameTextSize + 8f;
-        public override SKTypeface NameTypeface => SKTypeface.FromFamilyName("Arial", 700, 5, SKFontStyleSlant.Upright);
+        public override SKTypeface NameTypeface => SKTypeface.FromFamilyName("Arial", SKFontStyleWeight.Bold, SKFontStyleWidth.Normal, SKFontStyleSlant.Upright);
         public override bool NameTextBold => true;
 
         // Saying.

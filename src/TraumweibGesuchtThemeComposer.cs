@@ -57,7 +57,7 @@ namespace DalsaRio
         public override float Logo2TextSize => 36f;
 
         public override float Logo1TextScaleX => 1.2f;
-        public override SKTypeface Logo2Typeface => SKTypeface.FromFamilyName("Helvetica", 300, 3, SKFontStyleSlant.Upright);
+        public override SKTypeface Logo2Typeface => SKTypeface.FromFamilyName("Helvetica", SKFontStyleWeight.Light, SKFontStyleWidth.Condensed, SKFontStyleSlant.Upright);
 
         public override void DrawNameAndAge(SKCanvas canvas)
         {
