@@ -1,18 +1,5 @@
-using SkiaSharp;
-
 namespace DalsaRio
 {
-    /// <summary>
-    /// Facebook access through the Xamarin.Forms DependencyService; Current is looked up on every
-    /// access.
-    /// </summary>
-    public static class CrossFacebook
-    {
-        public static IFacebook Current =>
-            Xamarin.Forms.DependencyService.Get<IFacebook>();
-        
-    }
-
     /// <summary>
     /// Event names for analytics; the strings are what the analytics service records, so renaming
     /// one starts a separate event.
