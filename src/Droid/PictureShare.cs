@@ -175,8 +175,8 @@ namespace DalsaRio.Droid
         {
             // Can return null when external storage is unavailable, and the File constructor then
             // treats the name as a relative path.
-            File file = MainActivity.GetExternalFilesDir(global::Android.OS.Environment.DirectoryPictures);
-            return new File(file, name + ".jpg");
+            File directory = MainActivity.GetExternalFilesDir(global::Android.OS.Environment.DirectoryPictures);
+            return new File(directory, name + ".jpg");
         }
 
         private Task<bool> EnsureStoragePermissionsAsync()
